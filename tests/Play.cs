@@ -10,14 +10,21 @@ public abstract class Play
 {
     protected readonly Game game = new Game();
 
-    protected string Type(params string[] lines)
+    protected static readonly string[] Combo = { "down J", "up J", "wait 0.15", "down J", "up J", "wait 0.15", "down J", "up J", "wait 0.3" };
+
+    protected string Type(params string[] lines) => Output(() =>
+    {
+        foreach (string line in lines) Console.WriteLine(game.Do(line));
+    });
+
+    protected static string Output(Action act)
     {
         TextWriter console = Console.Out;
         var output = new StringWriter();
         Console.SetOut(output);
         try
         {
-            foreach (string line in lines) output.WriteLine(game.Do(line));
+            act();
         }
         finally
         {

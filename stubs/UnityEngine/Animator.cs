@@ -11,17 +11,11 @@ namespace UnityEngine
         public Dictionary<string, (string method, float time)[]> clips = new Dictionary<string, (string, float)[]>();
         Dictionary<string, object> values = new Dictionary<string, object>();
 
-        public void SetTrigger(string name)
-        {
-            values[name] = true;
-            Play(name);
-        }
+        public void SetTrigger(string name) => Play(name);
 
         public void SetBool(string name, bool value) => Change(name, value);
         public void SetInteger(string name, int value) => Change(name, value);
         public void SetFloat(string name, float value) => values[name] = value;
-
-        public bool GetBool(string name) => values.TryGetValue(name, out object v) && v is bool b && b;
 
         void Change(string name, object value)
         {
