@@ -89,13 +89,14 @@ public partial class Game
             SceneManager.Frame();
     }
 
-    // The UI objects shown, the active camera, and each player on stage with the HUD's view of it.
+    // The UI objects shown, the active camera, the cursor, and each player on stage with the HUD's view of it.
     public string Status()
     {
         var line = new StringBuilder("ui:");
         foreach (GameObject go in ui)
             if (go.activeInHierarchy) line.Append(' ').Append(go.name);
         line.Append(" | cam: ").Append(cutsceneCam.gameObject.activeInHierarchy ? "cam" : mainCam.gameObject.activeInHierarchy ? "main_cam" : "none");
+        line.Append(" | cursor: ").Append(Cursor.visible ? "shown " : "hidden ").Append(Cursor.lockState);
         foreach (Transform parent in new[] { menu.p1_parent, menu.p2_parent })
         {
             stats1 p = parent.GetComponentInChildren<stats1>();

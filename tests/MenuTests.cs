@@ -21,7 +21,7 @@ public class MenuTests : Play
 
         string status = Last(Type("click Char_Select sasuke1", "click P2_Done_selecting", "wait 0.02"));
 
-        Assert.StartsWith("ui: HUD | cam: main_cam | P1 naruto1(Clone) hp 100 en 100 sp 0 at (-4.00, 0.00)", status);
+        Assert.StartsWith("ui: HUD | cam: main_cam | cursor: shown None | P1 naruto1(Clone) hp 100 en 100 sp 0 at (-4.00, 0.00)", status);
         Assert.Contains("| P2 sasuke1(Clone) hp 100 en 100 sp 0 at (4.00, 0.00)", status);
         Assert.True(Player<stats1>(1).player_indicator1.activeSelf);
         Assert.True(Player<stats1>(2).player_indicator2.activeSelf);

@@ -67,7 +67,7 @@ public class player_moving : MonoBehaviour
     private void Update()
     {
 
-        if (Input.GetKeyDown(KeyCode.LeftControl))
+        if (Input.GetKeyDown(KeyCode.LeftControl) && attack_scrip.player_num == 1)
         {
             if(Cursor.visible == true)
             {
