@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Text;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 
 public partial class Game
 {
@@ -102,7 +103,7 @@ public partial class Game
             stats1 p = parent.GetComponentInChildren<stats1>();
             if (p == null) continue;
             int num = p.GetComponent<attacking>().player_num;
-            (UnityEngine.UI.Slider h, UnityEngine.UI.Slider e, UnityEngine.UI.Image points) = num == 1 ? (p.p1_H, p.p1_E, p.P1_points) : (p.p2_H, p.p2_E, p.P2_points);
+            (Slider h, Slider e, Image points) = num == 1 ? (p.p1_H, p.p1_E, p.P1_points) : (p.p2_H, p.p2_E, p.P2_points);
             line.Append(string.Format(CultureInfo.InvariantCulture, " | P{0} {1} hp {2:0.#} en {3:0.#} sp {4} at {5} hud {6:0.#}/{7:0.#}/{8}",
                 num, p.gameObject.name, p.health, p.Energy, p.Special_count, p.transform.position, h.value, e.value, points.sprite?.name));
         }
