@@ -157,9 +157,8 @@ public partial class Game
             moves.clones = new[] { Make("clones1", c.transform, 0, 0, false), Make("clones2", c.transform, 0, 0, false) };
 
             GameObject kunai = Make("kunai", c.transform, 1.2f, 1, false);
-            kunai.AddComponent<kunai1>();
-            kunai.GetComponent<kunai1>().movesets = moves;
-            kunai.GetComponent<kunai1>().character_GO = c;
+            var thrown = kunai.AddComponent<kunai1>();
+            (thrown.movesets, thrown.character_GO) = (moves, c);
             var kunaiBody = kunai.AddComponent<Rigidbody2D>();
             (kunaiBody.gravityScale, kunaiBody.mass) = (0, 0.02f);
             Collider(kunai, 0.5f, 0.2f).isTrigger = true;
