@@ -86,10 +86,12 @@ namespace UnityEngine
         internal static void Step()
         {
             List<Collider2D> colliders = Colliders();
+            var bodies = new Dictionary<Collider2D, Rigidbody2D>();
+            foreach (Collider2D c in colliders) bodies[c] = c.attachedRigidbody;
             foreach (GameObject go in SceneManager.All())
             {
                 if (go.activeInHierarchy && go.GetComponent<Rigidbody2D>() is Rigidbody2D rb)
-                    Move(rb, colliders);
+                    Move(rb, bodies);
             }
             var now = new Dictionary<(Collider2D, Collider2D), bool>();
             for (int i = 0; i < colliders.Count; i++)
@@ -97,7 +99,7 @@ namespace UnityEngine
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider2D a = colliders[i], b = colliders[j];
-                    if (a.attachedRigidbody == b.attachedRigidbody || !a.Touches(b.center, b.size)) continue;
+                    if (bodies[a] == bodies[b] || !a.Touches(b.center, b.size)) continue;
                     bool trigger = a.isTrigger || b.isTrigger;
                     bool entered = !contacts.TryGetValue((a, b), out bool was) || was != trigger;
                     now[(a, b)] = trigger;
@@ -113,20 +115,19 @@ namespace UnityEngine
             contacts = now;
         }
 
-        static void Move(Rigidbody2D rb, List<Collider2D> colliders)
+        static void Move(Rigidbody2D rb, Dictionary<Collider2D, Rigidbody2D> bodies)
         {
             rb.velocity = rb.velocity + rb.force * (step / rb.mass);
             rb.force = Vector2.zero;
             if ((rb.constraints & RigidbodyConstraints2D.FreezePosition) == RigidbodyConstraints2D.FreezePosition) return;
             rb.velocity.y -= 9.81f * rb.gravityScale * step;
             rb.transform.position = rb.transform.position + (Vector3)(rb.velocity * step);
-            foreach (Collider2D own in colliders)
+            foreach (var own in bodies)
             {
-                if (own.isTrigger || own.attachedRigidbody != rb) continue;
-                foreach (Collider2D wall in colliders)
+                if (own.Key.isTrigger || own.Value != rb) continue;
+                foreach (var wall in bodies)
                 {
-                    if (wall.isTrigger || wall.attachedRigidbody != null) continue;
-                    PushOut(rb, own, wall);
+                    if (!wall.Key.isTrigger && wall.Value == null) PushOut(rb, own.Key, wall.Key);
                 }
             }
         }
