@@ -30,6 +30,7 @@ public class FightTests : Play
         Assert.Equal(100, enemy.health);
 
         Type("wait 1", "down D", "wait 2.5", "up D", "wait 0.1");
+        Type("down W", "wait 0.1", "up W", "wait 1.5"); // the ground leaves and comes back: the enemy stays in reach
         string output = Type(Combo);
 
         Assert.Contains("P2 sasuke1(Clone) hp 98 ", output);

@@ -34,16 +34,16 @@ public class attacking : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        col = collision;
-        if (col.tag == "character")
+        if (collision.tag == "character")
         {
+            col = collision;
             enemyDetected = true;
         }
     }
 
     private void OnTriggerExit2D(Collider2D collision)
     {
-        if (col.tag == "character")
+        if (collision.tag == "character")
         {
             enemyDetected = false;
             enemy = null;
