@@ -139,22 +139,22 @@ public class Menu_Manager : MonoBehaviour
         }
     }
 
-    public void character_indicator(GameObject indi_)
+    public void character_indicator(GameObject portrait)
     {
-        indicator.transform.position = indi_.transform.position;
+        indicator.transform.position = portrait.transform.position;
         indicator.SetActive(true);
 
 
     }
 
-    public void Char_Select(string name_p2)
+    public void Char_Select(string choice)
     {
         if (player_num_check == 1) //MEANS PLAYER 1 SELECTING
         {
             P1_selecting = true;
             if (P1_selecting && P1_canSelect)
             {
-                P1_choice = name_p2;
+                P1_choice = choice;
             }
         }
         if (player_num_check == 2)
@@ -163,7 +163,7 @@ public class Menu_Manager : MonoBehaviour
             if (P2_selecting && P2_canSelect)
             {
 
-                P2_choice = name_p2;
+                P2_choice = choice;
 
             }
         }
@@ -225,10 +225,6 @@ public class Menu_Manager : MonoBehaviour
         {
             foreach (var player in Ingame_characters)
             {
-                var atk = player.GetComponent<attacking>();
-                var stat = player.GetComponent<stats1>();
-
-
                 //Arrange player 1
                 if (player.name == P1_choice)
                 {
