@@ -18,7 +18,7 @@ public class player_moving : MonoBehaviour
 
     [SerializeField] public bool usingchidori;
 
-    private Movesets scrip;
+    private Movesets moves;
     private attacking attack_scrip;
 
     private string control_scheme= "";
@@ -53,14 +53,14 @@ public class player_moving : MonoBehaviour
 
         stats = GetComponent<stats1>();
 
-        scrip = GetComponent<Movesets>();
+        moves = GetComponent<Movesets>();
         if(attack_scrip.player_num == 1)
         {
-            control_scheme = ("Horizontal");
+            control_scheme = "Horizontal";
         }
         if(attack_scrip.player_num == 2)
         {
-            control_scheme = ("Horizontal1");
+            control_scheme = "Horizontal1";
         }
 
     }
@@ -84,7 +84,7 @@ public class player_moving : MonoBehaviour
         if (!stats.is_Dead)
         {
             
-                if (stats.canmove && !scrip.charging && !scrip.blocking)
+                if (stats.canmove && !moves.charging && !moves.blocking)
                 {
                 Jump();
                 Move();
@@ -211,7 +211,7 @@ public class player_moving : MonoBehaviour
     {
         if (attack_scrip.player_num == 1)
         {
-            if (Input.GetKey(KeyCode.W) && !scrip.charging && jumpstate == 0 && !hasjumped && !scrip.blocking && !scrip.attacking)
+            if (Input.GetKey(KeyCode.W) && !moves.charging && jumpstate == 0 && !hasjumped && !moves.blocking && !moves.attacking)
             {
 
                 jumpstate =1;
@@ -223,7 +223,7 @@ public class player_moving : MonoBehaviour
 
         if (attack_scrip.player_num == 2)
         {
-            if (Input.GetKey(KeyCode.UpArrow) && !scrip.charging && jumpstate == 0 && !hasjumped && !scrip.blocking && !scrip.attacking)
+            if (Input.GetKey(KeyCode.UpArrow) && !moves.charging && jumpstate == 0 && !hasjumped && !moves.blocking && !moves.attacking)
             {
 
                 jumpstate = 1;
