@@ -672,10 +672,10 @@ public class Movesets : MonoBehaviour
         }
     }
 
-    public void clones_cutscene(stats1 E)
+    public void clones_cutscene(stats1 target)
     {
         int i = 0;
-        enemy = E;
+        enemy = target;
         enemy.transform.position = enemy_Clone_Ras.position;
         enemy.transform.rotation = Quaternion.Euler(0, 0, 0);
         usingClones = true;
@@ -784,11 +784,11 @@ public class Movesets : MonoBehaviour
         tC = new Vector2(transform.position.x, transform.position.y);
         bC = new Vector2(4, 1);
 
-        Collider2D[] cC = Physics2D.OverlapBoxAll(tC, bC, 0f);
+        Collider2D[] colliders = Physics2D.OverlapBoxAll(tC, bC, 0f);
 
-        if (cC != null)
+        if (colliders != null)
         {
-            foreach (Collider2D collider in cC)
+            foreach (Collider2D collider in colliders)
             {
                 if (collider.tag == "character" && collider.gameObject != this.gameObject)
                 {
@@ -802,11 +802,10 @@ public class Movesets : MonoBehaviour
 
 
                         transform.position = Chidori_Pos.position;
-                        Transform eT = enemy.GetComponent<Transform>();
-                        eT.rotation = Quaternion.Euler(0, 180, 0);
+                        enemy.transform.rotation = Quaternion.Euler(0, 180, 0);
 
                         transform.rotation = Quaternion.Euler(0, 0, 0);
-                        eT.position = Chi_Enemy_Pos.position;
+                        enemy.transform.position = Chi_Enemy_Pos.position;
                         animator.SetTrigger("ChidoriHit");
 
 
@@ -872,10 +871,9 @@ public class Movesets : MonoBehaviour
            
             enemy.Can_move_Off();
             transform.position = naruto_RasenganPos.position;
-            Transform eT = enemy.GetComponent<Transform>();
-            eT.rotation = Quaternion.Euler(0, 0, 0);
+            enemy.transform.rotation = Quaternion.Euler(0, 0, 0);
             transform.rotation = Quaternion.Euler(0, 180, 0);
-            eT.position = Nar_Enemy_Ras.position;
+            enemy.transform.position = Nar_Enemy_Ras.position;
             clone.SetActive(false);
             manager.Cutscene_Cam("rasengan");
             animator.SetTrigger("rasengan");
