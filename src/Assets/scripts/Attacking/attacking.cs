@@ -53,7 +53,7 @@ public class attacking : MonoBehaviour
     public void play_hit_sound()
     {
         int rand = Random.Range(1, 3);
-        FindObjectOfType<Audiomanager>().Play(stats._name + "hit" + rand.ToString());
+        FindObjectOfType<Audiomanager>().Play(stats._name + "hit" + rand);
     }
 
     public void KnockBack()
